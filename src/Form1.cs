@@ -303,6 +303,9 @@ namespace Dralarel.FrequencyMemoryEditor
 
         private void CompleteEdits()
         {
+            // A cell still being edited is committed to its row, and the row to the table.
+            dataGridView.EndEdit();
+            bindingSource.EndEdit();
         }
 
         internal decimal ConvertIFtoRF(Vfo vfo, Band.BandID bandID)
@@ -901,13 +904,13 @@ namespace Dralarel.FrequencyMemoryEditor
             short memoryID = MemoryIDFromGridRow(gridRow);
             // VFO A is checked before VFO B, and the first failure sets the row error. A row
             // passing both has its error cleared.
-            VfoLong vf = new VfoLong(gridRow.Cells[gridColumnVfoA.Index].Value as string);
+            VfoLong vf = new VfoLong(gridRow.Cells[gridColumnVfoA.Index].FormattedValue as string);
             if (!IsValidFreqForMemory(vf, memoryID))
             {
                 gridRow.ErrorText = "Invalid VFO A Frequency";
                 return;
             }
-            vf = new VfoLong(gridRow.Cells[gridColumnVfoB.Index].Value as string);
+            vf = new VfoLong(gridRow.Cells[gridColumnVfoB.Index].FormattedValue as string);
             if (!IsValidFreqForMemory(vf, memoryID))
             {
                 gridRow.ErrorText = "Invalid VFO B Frequency";
@@ -2010,10 +2013,11 @@ namespace Dralarel.FrequencyMemoryEditor
             foreach (DataGridViewRow gridRow in dataGridView.Rows)
             {
                 DataGridViewCell cell = gridRow.Cells[gridColumnRepeaterOffset.Index];
-                // Only cells holding a decimal offset are added to the dropdown.
-                if (cell.Value != null && cell.ValueType == typeof(decimal))
+                // Offset cells hold text; each one that parses is added to the dropdown.
+                decimal offset;
+                if (MiscBandMemory.ParseRepeaterOffset(cell.Value as string, out offset))
                 {
-                    UpdateRepeaterOffsetItems((decimal)cell.Value);
+                    UpdateRepeaterOffsetItems(offset);
                 }
             }
         }
