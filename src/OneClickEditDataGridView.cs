@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Dralarel.FrequencyMemoryEditor
@@ -10,10 +11,17 @@ namespace Dralarel.FrequencyMemoryEditor
     internal class OneClickEditDataGridView : DataGridView
     {
         /// <summary>
-        /// Mono's DataGridView raises no RowsAdded for the rows it makes from its data source, so
-        /// this grid raises it there once the rows stand.
+        /// Mono's DataGridView differs from the framework's in ways that the form relies on: it
+        /// raises no RowsAdded for the rows it makes from its data source, leaves the columns'
+        /// ValueType unset, hands CellValidating the edited value already parsed rather than its
+        /// text, cannot parse an emptied cell, validates again when a handler ends the edit, stores the edited value over one a
+        /// handler stored, and raises CellValidated before it stores the value. On Mono this grid
+        /// mends them.
         /// </summary>
         private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
+
+        private static readonly FieldInfo formattedValueField =
+            typeof(DataGridViewCellValidatingEventArgs).GetField("formattedValue", BindingFlags.Instance | BindingFlags.NonPublic);
 
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
@@ -33,7 +41,75 @@ namespace Dralarel.FrequencyMemoryEditor
                 CurrencyManager currencyManager = (CurrencyManager)BindingContext[DataSource, DataMember];
                 currencyManager.ListChanged -= OnBoundListChanged;
                 currencyManager.ListChanged += OnBoundListChanged;
+                PropertyDescriptorCollection properties = currencyManager.GetItemProperties();
+                foreach (DataGridViewColumn column in Columns)
+                {
+                    PropertyDescriptor property = properties.Find(column.DataPropertyName, false);
+                    if (property != null)
+                    {
+                        if (column.CellTemplate.GetType() == typeof(DataGridViewTextBoxCell))
+                        {
+                            column.CellTemplate = new NullParsingTextBoxCell();
+                        }
+                        column.ValueType = property.PropertyType;
+                        column.CellTemplate.ValueType = property.PropertyType;
+                    }
+                }
                 OnBoundListChanged(currencyManager, new ListChangedEventArgs(ListChangedType.Reset, -1));
+            }
+        }
+
+        private bool inCellValidating;
+
+        /// <summary>
+        /// A handler that ends the edit while it validates makes Mono validate again, without
+        /// end; such a nested validation fails, as the framework's nested EndEdit does.
+        /// </summary>
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            if (!isMono)
+            {
+                base.OnCellValidating(e);
+                return;
+            }
+            if (inCellValidating)
+            {
+                e.Cancel = true;
+                return;
+            }
+            if (formattedValueField != null && EditingControl != null)
+            {
+                formattedValueField.SetValue(e, EditingControl.Text);
+            }
+            DataGridViewCell cell = CurrentCell;
+            object value = cell == null ? null : cell.Value;
+            inCellValidating = true;
+            try
+            {
+                base.OnCellValidating(e);
+            }
+            finally
+            {
+                inCellValidating = false;
+            }
+            // Mono then stores the edited value even where a handler stored its own; the
+            // handler's value is put back.
+            if (!e.Cancel && cell != null && !Equals(value, cell.Value))
+            {
+                object kept = cell.Value;
+                BeginInvoke((MethodInvoker)delegate { cell.Value = kept; });
+            }
+        }
+
+        protected override void OnCellValidated(DataGridViewCellEventArgs e)
+        {
+            if (isMono && IsHandleCreated)
+            {
+                BeginInvoke((MethodInvoker)delegate { base.OnCellValidated(e); });
+            }
+            else
+            {
+                base.OnCellValidated(e);
             }
         }
 
@@ -46,6 +122,22 @@ namespace Dralarel.FrequencyMemoryEditor
             else if (e.ListChangedType == ListChangedType.Reset && Rows.Count > 0)
             {
                 OnRowsAdded(new DataGridViewRowsAddedEventArgs(0, Rows.Count));
+            }
+        }
+
+        /// <summary>
+        /// A text cell that parses empty text to the data source's null, which Mono's does not.
+        /// </summary>
+        private class NullParsingTextBoxCell : DataGridViewTextBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+                                                       TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                if (formattedValue as string == string.Empty && cellStyle != null)
+                {
+                    return cellStyle.DataSourceNullValue;
+                }
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
             }
         }
     }
