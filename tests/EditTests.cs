@@ -147,17 +147,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
         [Test]
         public void PortChoiceIsKeptInTheSettings()
         {
-            ToolStripComboBox ports = null;
-            foreach (Control c in form.Controls)
-            {
-                if (c is ToolStrip && !(c is MenuStrip))
-                {
-                    foreach (ToolStripItem item in ((ToolStrip)c).Items)
-                    {
-                        ports = ports ?? item as ToolStripComboBox;
-                    }
-                }
-            }
+            ToolStripComboBox ports = Ports();
             CollectionAssert.AreEquivalent(System.IO.Ports.SerialPort.GetPortNames(), ports.Items);
             Assume.That(ports.Items.Count > 1);
             ports.SelectedIndex = ports.Items.Count - 1;

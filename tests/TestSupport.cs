@@ -95,6 +95,18 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             return null;
         }
 
+        protected ToolStripComboBox Ports()
+        {
+            foreach (ToolStripItem item in FindToolbar().Items)
+            {
+                if (item is ToolStripComboBox)
+                {
+                    return (ToolStripComboBox)item;
+                }
+            }
+            return null;
+        }
+
         protected void Click(params string[] path)
         {
             Item(path).PerformClick();
