@@ -123,6 +123,18 @@ namespace Dralarel.FrequencyMemoryEditor
             {
                 OnRowsAdded(new DataGridViewRowsAddedEventArgs(0, Rows.Count));
             }
+            else
+            {
+                return;
+            }
+            // Nor does Mono size an AllCells column again for the values that RowsAdded sets.
+            foreach (DataGridViewColumn column in Columns)
+            {
+                if (column.Visible && column.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.AllCells)
+                {
+                    AutoResizeColumn(column.Index, DataGridViewAutoSizeColumnMode.AllCells);
+                }
+            }
         }
 
         /// <summary>
