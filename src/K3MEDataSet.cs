@@ -94,11 +94,6 @@ namespace Dralarel.FrequencyMemoryEditor
                 Rows.Remove(row);
             }
 
-            protected override DataTable CreateInstance()
-            {
-                return new FrequencyMemoryDataTable();
-            }
-
             protected override Type GetRowType()
             {
                 return typeof(FrequencyMemoryRow);

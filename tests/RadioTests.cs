@@ -116,6 +116,10 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Fill(5, "14.195", "USB", "DX");
             Fill(164, "144.2", "CW", "XV");
             Select(5, 164);
+            grid.CurrentCell = Row(5).Cells["gridColumnDescription"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "NET";
+            Row(5).Selected = Row(164).Selected = true;
             Request(null, "File", "Send Selected to Radio");
             StringAssert.Contains("EW3500401C140000", StandInLog(), "144.2 MHz is stored as 28.2 MHz, its IF");
             Click("Toolbar", "New");
@@ -124,6 +128,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Assert.AreEqual(14.195M, Memory(5).GetVfoA());
             Assert.AreEqual("USB", Memory(5).GetModeA());
             Assert.AreEqual("DX", Memory(5).GetLabel());
+            Assert.AreEqual("NET", Memory(5).GetDescription(), "the cell still being edited is sent");
             Assert.AreEqual(144.2M, Memory(164).GetVfoA());
             Assert.AreEqual("CW", Memory(164).GetModeA());
         }
@@ -207,6 +212,32 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Select(0);
             Request(null, "Context", "QSY to Selected Memory");
             StringAssert.Contains("MC000;", StandInLog());
+        }
+
+        [Test]
+        public void TransverterMemoriesAreCheckedOnceTheConfigurationIsKnown()
+        {
+            Click("View", "Quick Memories");
+            Type(168, "gridColumnVfoA", "144.2");
+            Type(164, "gridColumnVfoA", "144.3");
+            Select(0);
+            Request(null, "Toolbar", "Read Selected");
+            Assert.AreEqual("Invalid VFO A Frequency", Row(168).ErrorText, "XV2 is off");
+            Assert.IsNullOrEmpty(Row(164).ErrorText);
+        }
+
+        [Test]
+        public void CancelStopsTheRequest()
+        {
+            bool cancelled = false;
+            ClickAnswering(delegate(Form dialog)
+            {
+                dialogLog = Find<TextBox>(dialog).Text;
+                Press(cancelled ? "Close" : "Cancel")(dialog);
+                cancelled = true;
+            }, "Toolbar", "Read All from Xcvr");
+            StringAssert.Contains("OperationCanceledException", dialogLog);
+            StringAssert.DoesNotContain("Reading memory 99", dialogLog);
         }
 
         [Test]
