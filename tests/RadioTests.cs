@@ -71,6 +71,8 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
 
         private string StandInLog()
         {
+            // The stand-in's output reaches its log through tee, a moment after it answers.
+            System.Threading.Thread.Sleep(200);
             using (FileStream stream = new FileStream(standInLog, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 stream.Seek(standInLogStart, SeekOrigin.Begin);
