@@ -15,8 +15,9 @@ namespace Dralarel.FrequencyMemoryEditor
         /// raises no RowsAdded for the rows it makes from its data source, leaves the columns'
         /// ValueType unset, hands CellValidating the edited value already parsed rather than its
         /// text, cannot parse an emptied cell, validates again when a handler ends the edit, stores the edited value over one a
-        /// handler stored, and raises CellValidated before it stores the value. On Mono this grid
-        /// mends them.
+        /// handler stored, raises CellValidated before it stores the value, raises no CellClick for
+        /// a column header, and leaves a cell's edit open while it rebuilds the rows of a reset
+        /// list. On Mono this grid mends them.
         /// </summary>
         private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
 
@@ -32,14 +33,43 @@ namespace Dralarel.FrequencyMemoryEditor
             }
         }
 
+        private static readonly FieldInfo cellClickEventField =
+            typeof(DataGridView).GetField("CellClickEvent", BindingFlags.Static | BindingFlags.NonPublic);
+
+        private static readonly MethodInfo listChangedMethod =
+            typeof(DataGridView).GetMethod("OnListChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>
+        /// Mono raises no CellClick for a click on a column header, which the framework raises with
+        /// RowIndex -1, and its OnCellClick takes no header; the CellClick handlers are called here.
+        /// </summary>
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (isMono && cellClickEventField != null)
+            {
+                DataGridViewCellEventHandler handler = (DataGridViewCellEventHandler)Events[cellClickEventField.GetValue(null)];
+                if (handler != null)
+                {
+                    handler(this, new DataGridViewCellEventArgs(e.ColumnIndex, -1));
+                }
+            }
+            base.OnColumnHeaderMouseClick(e);
+        }
+
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             base.OnDataBindingComplete(e);
             if (isMono && DataSource != null && BindingContext != null)
             {
-                // The grid has just subscribed to the list, so this handler runs after its own.
+                // The grid has just subscribed to the list; its handler is put between these two.
                 CurrencyManager currencyManager = (CurrencyManager)BindingContext[DataSource, DataMember];
+                ListChangedEventHandler gridListChanged = (ListChangedEventHandler)Delegate.CreateDelegate(
+                    typeof(ListChangedEventHandler), this, listChangedMethod);
+                currencyManager.ListChanged -= OnBoundListChanging;
+                currencyManager.ListChanged -= gridListChanged;
                 currencyManager.ListChanged -= OnBoundListChanged;
+                currencyManager.ListChanged += OnBoundListChanging;
+                currencyManager.ListChanged += gridListChanged;
                 currencyManager.ListChanged += OnBoundListChanged;
                 PropertyDescriptorCollection properties = currencyManager.GetItemProperties();
                 foreach (DataGridViewColumn column in Columns)
@@ -110,6 +140,29 @@ namespace Dralarel.FrequencyMemoryEditor
             else
             {
                 base.OnCellValidated(e);
+            }
+        }
+
+        private object editedItem;
+
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            editedItem = Rows[e.RowIndex].DataBoundItem;
+            base.OnCellBeginEdit(e);
+        }
+
+        /// <summary>
+        /// Mono rebuilds the rows of a reset list with the current cell's edit still open, which
+        /// leaves its editing control behind; the framework ends the edit first, as this handler,
+        /// put ahead of the grid's own, does. By then a filter may have put another item, or
+        /// none, at the edited row's place, so that edit is dropped rather than stored there.
+        /// </summary>
+        private void OnBoundListChanging(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset && IsCurrentCellInEditMode &&
+                (Rows[CurrentCell.RowIndex].DataBoundItem != editedItem || !EndEdit()))
+            {
+                CancelEdit();
             }
         }
 

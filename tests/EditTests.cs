@@ -137,6 +137,44 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
         }
 
         [Test]
+        public void UnusedToggleEndsTheEditOfAClickedCell()
+        {
+            Type(0, "gridColumnVfoA", "14.074");
+            Type(1, "gridColumnVfoA", "7.074");
+            ClickGrid(grid.Columns["gridColumnDescription"].Index, Row(5).Index);
+            Assert.IsTrue(grid.IsCurrentCellInEditMode);
+            Click("Toolbar", "Hide Unused");
+            Assert.AreEqual(2, grid.Rows.Count);
+            Assert.AreEqual("00", grid.Rows[0].Cells["gridColumnDisplayID"].Value);
+            Assert.AreEqual("01", grid.Rows[1].Cells["gridColumnDisplayID"].Value);
+            Click("Toolbar", "Show Unused");
+            Assert.AreEqual(100, grid.Rows.Count);
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                Assert.AreEqual(Form1.FormDisplayID((short)row.Cells["gridColumnID"].Value), row.Cells["gridColumnDisplayID"].Value);
+            }
+            Assert.IsNull(grid.EditingControl);
+        }
+
+        [Test]
+        public void FilterStoresAnOpenEditInItsOwnMemoryOnly()
+        {
+            Type(0, "gridColumnVfoA", "14.074");
+            Type(5, "gridColumnVfoA", "7.074");
+            Type(5, "gridColumnDescription", "B");
+            ClickGrid(grid.Columns["gridColumnDescription"].Index, Row(1).Index);
+            grid.EditingControl.Text = "X";
+            grid.NotifyCurrentCellDirty(true);
+            Click("Toolbar", "Hide Unused");
+            Assert.AreEqual("B", Memory(5).GetDescription(), "memory 5 now shows where memory 1 was");
+            ClickGrid(grid.Columns["gridColumnDescription"].Index, Row(0).Index);
+            grid.EditingControl.Text = "A";
+            grid.NotifyCurrentCellDirty(true);
+            Click("Toolbar", "Show Unused");
+            Assert.AreEqual("A", Memory(0).GetDescription());
+        }
+
+        [Test]
         public void TraceIsKeptInTheSettings()
         {
             Click("Tools", "Options", "Trace");

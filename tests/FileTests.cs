@@ -121,7 +121,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             File.WriteAllText(fileName, "<K3ME><FrequencyMemory><ID>5</ID></FrequencyMemory><FrequencyMemory><ID>2</ID></FrequencyMemory></K3ME>");
             Open(fileName);
             Assert.AreEqual((short)5, grid.Rows[0].Cells["gridColumnID"].Value);
-            Invoke(form, "dataGridView_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["gridColumnDisplayID"].Index, -1));
+            ClickGrid(grid.Columns["gridColumnDisplayID"].Index, -1);
             Assert.AreEqual((short)0, grid.Rows[0].Cells["gridColumnID"].Value);
             Assert.AreEqual("05", grid.Rows[5].Cells["gridColumnDisplayID"].Value);
         }

@@ -207,7 +207,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Select(7);
             Request(null, "Toolbar", "Send Selected");
             DataGridViewRow row = Row(7);
-            Request(null, delegate { Invoke(form, "dataGridView_CellClick", grid, new DataGridViewCellEventArgs(row.Cells["gridColumnQsy"].ColumnIndex, row.Index)); });
+            Request(null, delegate { ClickGrid(row.Cells["gridColumnQsy"].ColumnIndex, row.Index); });
             Assert.AreEqual(true, row.Cells["gridColumnQsy"].Value);
             StringAssert.Contains("MC007;  ->  (no answer)", StandInLog());
             StringAssert.Contains("FA;  ->  FA00007074000;", StandInLog());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -240,6 +241,21 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             {
                 Row(id).Selected = true;
             }
+        }
+
+        /// <summary>
+        /// Clicks a grid cell, or with rowIndex -1 a column header, through the grid's own mouse
+        /// handling, as the mouse does.
+        /// </summary>
+        protected void ClickGrid(int columnIndex, int rowIndex)
+        {
+            Rectangle bounds = grid.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
+            foreach (string handler in new string[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+            }
+            Application.DoEvents();
         }
 
         protected static object Invoke(object target, string method, params object[] args)
