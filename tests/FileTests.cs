@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -134,6 +135,18 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Assert.AreEqual("About Frequency Memory Editor", title);
             Click("Help", "Contents");
             Click("Toolbar", "Help");
+        }
+
+        [Test]
+        public void HelpFileIsACompiledHelpBesideTheProgram()
+        {
+            string name = (string)typeof(Form1).GetField("helpFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            string path = Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), name);
+            string text = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(path));
+            StringAssert.StartsWith("ITSF", text);
+            StringAssert.Contains(Path.ChangeExtension(name, ".hhc"), text);
+            StringAssert.Contains(Path.ChangeExtension(name, ".hhk"), text);
+            StringAssert.Contains("$FIftiMain", text);
         }
     }
 }
