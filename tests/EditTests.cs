@@ -27,6 +27,9 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Assert.AreEqual('Q', KeyInto(1, "gridColumnLabel", 'q'));
             Assert.AreEqual('\0', KeyInto(1, "gridColumnLabel", '#'));
             Assert.AreEqual('\0', KeyInto(1, "gridColumnVfoA", 'x'));
+            grid.CurrentCell = Row(1).Cells["gridColumnLabel"];
+            grid.BeginEdit(true);
+            Assert.AreEqual(5, ((TextBox)grid.EditingControl).MaxLength);
         }
 
         [Test]
