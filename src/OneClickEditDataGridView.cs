@@ -13,11 +13,12 @@ namespace Dralarel.FrequencyMemoryEditor
         /// <summary>
         /// Mono's DataGridView differs from the framework's in ways that the form relies on: it
         /// raises no RowsAdded for the rows it makes from its data source, leaves the columns'
-        /// ValueType unset, keeps a text column's MaxInputLength from its cells, hands CellValidating the edited value already parsed rather than its
-        /// text, cannot parse an emptied cell, validates again when a handler ends the edit, stores the edited value over one a
-        /// handler stored, raises CellValidated before it stores the value, raises no CellClick for
-        /// a column header, and leaves a cell's edit open while it rebuilds the rows of a reset
-        /// list. On Mono this grid mends them.
+        /// ValueType unset, keeps a text column's MaxInputLength from its cells, hands
+        /// CellValidating the edited value already parsed rather than its text, cannot parse an
+        /// emptied cell, validates again when a handler ends the edit, stores the edited value over
+        /// one a handler stored, raises CellValidated before it stores the value, raises no
+        /// CellClick for a column header, and leaves a cell's edit open while it rebuilds the rows
+        /// of a reset list. On Mono this grid mends them.
         /// </summary>
         private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
 
