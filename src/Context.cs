@@ -994,7 +994,12 @@ namespace Dralarel.FrequencyMemoryEditor
 				}
 				catch (Exception e)
 				{
-					if (this.firstException == null)
+					// Once the response timer is stopped, no expiry would report the exception.
+					if (!this.context.Timer.Enabled)
+					{
+						this.AdvanceError(e);
+					}
+					else if (this.firstException == null)
 					{
 						this.firstException = e;
 					}

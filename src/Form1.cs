@@ -121,7 +121,7 @@ namespace Dralarel.FrequencyMemoryEditor
                 {
                     return false;
                 }
-                if (OptionModuleResponse.Length < 14)
+                if (OptionModuleResponse.Length < 15)
                 {
                     return false;
                 }

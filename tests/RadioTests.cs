@@ -37,7 +37,8 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
 
         /// <summary>
         /// Clicks an item that talks to the radio; the dialog's log is kept, a message box gets
-        /// answer, and a dialog left open (or running for a minute) is cancelled and closed.
+        /// answer, and a dialog left open (or running for a minute) is cancelled and closed, or
+        /// after two minutes closed by force.
         /// </summary>
         private void Request(string answer, params string[] path)
         {
@@ -59,6 +60,10 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
                 {
                     seen.Add(dialog);
                     dialog.FormClosing += delegate { dialogLog += log.Text; };
+                }
+                if (DateTime.Now - dialogStart > TimeSpan.FromMinutes(2))
+                {
+                    dialog.Close();
                 }
                 if (DateTime.Now - dialogStart > TimeSpan.FromMinutes(1))
                 {
@@ -124,7 +129,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             Row(5).Selected = Row(164).Selected = true;
             Request(null, "File", "Send Selected to Radio");
             StringAssert.Contains("EW3500401C140000", StandInLog(), "144.2 MHz is stored as 28.2 MHz, its IF");
-            Click("Toolbar", "New");
+            ClickAnswering(Press("No"), "Toolbar", "New");
             Select(5, 164);
             Request(null, "Toolbar", "Read Selected");
             Assert.AreEqual(14.195M, Memory(5).GetVfoA());
@@ -147,13 +152,33 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
         }
 
         [Test]
+        public void SendEndsAtAMemoryItCannotBuild()
+        {
+            Fill(5, "14.195", "USB", "");
+            Fill(7, "70.1", "USB", "");
+            Select(5, 7);
+            Request(null, "Toolbar", "Send Selected");
+            StringAssert.Contains("completed with Exception", dialogLog, "70.1 MHz is in no band");
+        }
+
+        [Test]
+        public void SendTakesAShortOptionModuleAnswer()
+        {
+            Fill(6, "14.07", "USB", "");
+            form.OptionModuleResponse = "OM-----------;";
+            Select(6);
+            Request(null, "Toolbar", "Send Selected");
+            StringAssert.Contains("EW0D8040", StandInLog(), "14 characters hold no model");
+        }
+
+        [Test]
         public void ReadAllBringsBackEveryMemory()
         {
             Fill(8, "10.136", "USB", "WSPR");
             Select(8);
             Request(null, "Context", "Send Selected to Radio");
             WriteEeprom(12 + 9 / 4, 64 * (9 % 4), 0xFF);
-            Click("File", "New");
+            ClickAnswering(Press("No"), "File", "New");
             Type(9, "gridColumnVfoA", "3.5");
             Request(null, "Toolbar", "Read All from Xcvr");
             Assert.AreEqual(10.136M, Memory(8).GetVfoA());
