@@ -221,6 +221,20 @@ namespace Dralarel.FrequencyMemoryEditor
                                    MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
         }
 
+        /// <summary>
+        /// Asks about unsaved data; Yes leads to the save dialog, as on closing. False when the
+        /// user cancels either.
+        /// </summary>
+        private bool SaveChangesOrDiscard()
+        {
+            DialogResult result = CheckDataDirty();
+            if (result == DialogResult.Yes)
+            {
+                result = ShowSaveFileDialog();
+            }
+            return result != DialogResult.Cancel;
+        }
+
         private void CleanseDataSet()
         {
             K3MEDataSet.FrequencyMemoryDataTable freqMem = K3MEDataSet.FrequencyMemory;
@@ -2049,8 +2063,10 @@ namespace Dralarel.FrequencyMemoryEditor
     {
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox aboutBox = new AboutBox();
-            aboutBox.ShowDialog();
+            using (AboutBox aboutBox = new AboutBox())
+            {
+                aboutBox.ShowDialog();
+            }
         }
 
         private void contentsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2147,21 +2163,33 @@ namespace Dralarel.FrequencyMemoryEditor
             ShowHelp(HelpNavigator.Index);
         }
 
+        private void NewClick()
+        {
+            // As on Open, unsaved data is first offered for saving, and the blank table has no
+            // file name.
+            if (SaveChangesOrDiscard())
+            {
+                openedFileName = String.Empty;
+                CreateBlankDataTable();
+                UpdateTitleBar();
+            }
+        }
+
         private void newToolStripButton_Click(object sender, EventArgs e)
         {
-            CreateBlankDataTable();
+            NewClick();
         }
 
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CreateBlankDataTable();
+            NewClick();
         }
 
         private void OpenClick()
         {
-            // The file dialog opens only when CheckDataDirty returns No, meaning nothing is
-            // unsaved or the user chose not to save.
-            if (CheckDataDirty() == DialogResult.No)
+            // The file dialog opens when nothing is unsaved, the user chose not to save, or the
+            // save dialog was not cancelled.
+            if (SaveChangesOrDiscard())
             {
                 string fileFolder = Properties.Settings.Default.FileFolder;
                 if (!String.IsNullOrEmpty(fileFolder))
@@ -2209,6 +2237,11 @@ namespace Dralarel.FrequencyMemoryEditor
                 }
                 catch (Exception ex)
                 {
+                    // The table is already cleared: a blank one without a file name takes its
+                    // place, so that Save cannot overwrite the file with a part of it.
+                    openedFileName = String.Empty;
+                    CreateBlankDataTable();
+                    UpdateTitleBar();
                     MessageBox.Show(this, "Could not read file from disk. Error: " + ex.Message);
                 }
             }

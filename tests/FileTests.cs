@@ -64,9 +64,25 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
         public void NewFromTheToolbarBlanksTheTable()
         {
             Type(3, "gridColumnVfoA", "14.195");
-            Click("Toolbar", "New");
+            SaveAs();
+            Type(3, "gridColumnVfoA", "7.1");
+            ClickAnswering(Press("Cancel"), "Toolbar", "New");
+            Assert.AreEqual(7.1M, Memory(3).GetVfoA(), "unsaved changes are asked about");
+            ClickAnswering(Press("No"), "Toolbar", "New");
             Assert.IsTrue(Memory(3).IsVfoANull());
             Assert.AreEqual(180, form.K3MEDataSet.FrequencyMemory.Rows.Count);
+            Assert.AreEqual("Frequency Memory Editor", form.Text, "the blank table has no file");
+        }
+
+        [Test]
+        public void OpenOfABrokenFileLeavesABlankTableWithoutItsName()
+        {
+            const string broken = "<K3ME><FrequencyMemory><ID>2</ID><VfoA>14.1</VfoA></FrequencyMemory><FrequencyMemory><ID>x";
+            File.WriteAllText(fileName, broken);
+            RunAnswering(delegate { Open(fileName); }, Press("OK"));
+            Assert.AreEqual(180, form.K3MEDataSet.FrequencyMemory.Rows.Count);
+            RunAnswering(delegate { Click("File", "Save"); }, Press("Cancel"));
+            Assert.AreEqual(broken, File.ReadAllText(fileName), "Save asks for a name");
         }
 
         [Test]
