@@ -81,7 +81,7 @@ namespace Dralarel.FrequencyMemoryEditor.Tests
             File.WriteAllText(fileName, broken);
             RunAnswering(delegate { Open(fileName); }, Press("OK"));
             Assert.AreEqual(180, form.K3MEDataSet.FrequencyMemory.Rows.Count);
-            RunAnswering(delegate { Click("File", "Save"); }, Press("Cancel"));
+            ClickAnswering(Press("Cancel"), "File", "Save");
             Assert.AreEqual(broken, File.ReadAllText(fileName), "Save asks for a name");
         }
 
